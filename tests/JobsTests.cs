@@ -1,0 +1,127 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using nfsetipos;
+using Xunit;
+
+namespace tests
+{
+    // Os jobs remotos, com os arquivos de exemplo, contra o stand-in do web service numa porta livre.
+    public class JobsTests : Pasta
+    {
+        private readonly HttpListener servidor;
+        private readonly string url;
+
+        public JobsTests()
+        {
+            TcpListener livre = new TcpListener(IPAddress.Loopback, 0);
+            livre.Start();
+            int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
+            livre.Stop();
+            servidor = stubs.Program.Inicia(porta);
+            url = "http://127.0.0.1:" + porta + "/";
+        }
+
+        public override void Dispose()
+        {
+            servidor.Close();
+            base.Dispose();
+        }
+
+        private string Envia(BeltaroEnviarLoteRpsEnvio envio)
+        {
+            string resposta = "";
+            plugin.BeltaroEnviarLoteRps(envio, url, null, ref resposta);
+            return resposta;
+        }
+
+        private string ConsultaLote()
+        {
+            string resposta = "";
+            plugin.BeltaroConsultarLoteRps(Le<BeltaroConsultarLoteRpsEnvio>("consultarlote.xml"), url, null, ref resposta);
+            return resposta;
+        }
+
+        private string Cancela()
+        {
+            string resposta = "";
+            plugin.BeltaroCancelarNfse(Le<BeltaroCancelarNfseEnvio>("cancelar.xml"), url, null, ref resposta);
+            return resposta;
+        }
+
+        [Fact]
+        public void EnviaEmProducao()
+        {
+            string resposta = Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            Assert.Contains("<NumeroLote>101</NumeroLote><DataRecebimento>", resposta);
+            Assert.Contains("<Protocolo>101</Protocolo>", resposta);
+            Assert.Contains("<nfecontrole>101</nfecontrole>", File.ReadAllText("controle\\11222333000181.101"));
+        }
+
+        [Fact]
+        public void EnviaEmHomologacao()
+        {
+            BeltaroEnviarLoteRpsEnvio envio = Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml");
+            envio.Ambiente = "h";
+            Assert.Contains("<NumeroLote>101</NumeroLote><DataRecebimento>" + System.DateTime.Today.ToString("yyyy-MM-dd") + "T00:00:00</DataRecebimento><Protocolo>101</Protocolo>", Envia(envio));
+        }
+
+        [Fact]
+        public void EnvioRecusadoPeloMunicipio()
+        {
+            Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            string resposta = Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            Assert.Contains("<Codigo>E99</Codigo><Mensagem>Numero de controle 101 ja utilizado pelo prestador 11.222.333/0001-81 </Mensagem>", resposta);
+        }
+
+        [Fact]
+        public void ConsultaLotePeloProtocolo()
+        {
+            Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            string resposta = ConsultaLote();
+            Assert.Matches("<Situacao>4</Situacao><ListaNfse>\n<CompNfse><Nfse><InfNfse><Numero>1</Numero><CodigoVerificacao>[0-9A-F]{8}</CodigoVerificacao>", resposta);
+            Assert.Contains("<Numero>101</Numero>", resposta);
+            Assert.Contains("<nfenumero>1</nfenumero>", File.ReadAllText("controle\\11222333000181\\11222333000181.1"));
+        }
+
+        [Fact]
+        public void ConsultaDeProtocoloDesconhecido()
+        {
+            Assert.Contains("<Situacao>1</Situacao><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>Nota de controle 101 nao encontrada", ConsultaLote());
+        }
+
+        [Fact]
+        public void ConsultaNfsePorRps()
+        {
+            Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            string resposta = "";
+            plugin.BeltaroConsultarNfseRps(Le<BeltaroConsultarNfseRpsEnvio>("consultarnfserps.xml"), url, null, ref resposta);
+            Assert.Matches("<ConsultarNfseRpsResposta .*<Numero>1</Numero><CodigoVerificacao>[0-9A-F]{8}</CodigoVerificacao>.*<IdentificacaoRps><Numero>101</Numero>", resposta);
+        }
+
+        [Fact]
+        public void CancelaAposConsulta()
+        {
+            Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            ConsultaLote();
+            Assert.Contains("<Confirmacao><Pedido><InfPedidoCancelamento Id=\"\"><IdentificacaoNfse><Numero>1</Numero>", Cancela());
+        }
+
+        [Fact]
+        public void CancelaPorNumeroDeControle()
+        {
+            Configura("CancelarPorNumeroDeControle=nao", "CancelarPorNumeroDeControle=sim");
+            Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            ConsultaLote();
+            Assert.Contains("<Confirmacao><Pedido><InfPedidoCancelamento Id=\"\"><IdentificacaoNfse><Numero>1</Numero>", Cancela());
+        }
+
+        [Fact]
+        public void CancelaPorNumeroDeControleSemConsulta()
+        {
+            Configura("CancelarPorNumeroDeControle=nao", "CancelarPorNumeroDeControle=sim");
+            Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            Assert.Contains("<Codigo>E99</Codigo><Mensagem>Erro ao cancelar a NF</Mensagem><Correcao>[2] - erro ao cancelar nfse", Cancela());
+        }
+    }
+}
