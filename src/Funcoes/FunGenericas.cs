@@ -6,7 +6,7 @@ namespace Funcoes
     public static class FunGenericas
     {
         // Arquivo de configurações do integrador, na pasta de trabalho: uma seção [CNPJ] por prestador, com linhas Campo=Valor.
-        public const string ARQUIVOCONFIGURADOR = "Configurador.ini";
+        private const string ARQUIVOCONFIGURADOR = "Configurador.ini";
 
         public static XmlDocument CriaXmlDocument(string xml)
         {
