@@ -73,8 +73,6 @@ namespace stubs
                 string motivo = null;
                 if (producao && (campo("usuario") == "" || campo("pass") == ""))
                     motivo = "Usuario ou senha nao informados";
-                else if (ctr == "")
-                    motivo = "Numero de controle nao informado";
                 else if (notas.ContainsKey(chave))
                     motivo = "Numero de controle " + ctr + " ja utilizado pelo prestador " + usr;
                 if (motivo != null)
