@@ -78,9 +78,12 @@ namespace tests
         [Fact]
         public void RetencaoPeloResponsavel()
         {
-            Assert.Equal("NAO", Converte().ret);
+            Declaracao.Servico.Valores.DescontoCondicionado = 10.00M;
+            EnvNfe semRetencao = Converte();
+            Assert.Equal(new object[] { "NAO", 0M, 10.00M }, new object[] { semRetencao.ret, semRetencao.issret, semRetencao.desco });
             Declaracao.Servico.ResponsavelRetencao = 1;
-            Assert.Equal("SIM", Converte().ret);
+            EnvNfe comRetencao = Converte();
+            Assert.Equal(new object[] { "SIM", 75.00M, 10.00M }, new object[] { comRetencao.ret, comRetencao.issret, comRetencao.desco });
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using nfsetipos;
 using Xunit;
 
@@ -97,6 +98,9 @@ namespace tests
             string resposta = "";
             plugin.BeltaroConsultarNfseRps(Le<BeltaroConsultarNfseRpsEnvio>("consultarnfserps.xml"), url, null, ref resposta);
             Assert.Matches("<ConsultarNfseRpsResposta .*<Numero>1</Numero><CodigoVerificacao>[0-9A-F]{8}</CodigoVerificacao>.*<IdentificacaoRps><Numero>101</Numero>", resposta);
+            // Data fora do padrão ISO na resposta do município: a competência sai convertida como a emissão.
+            resposta = new plugins.plugin_melrodex().ConverteConsultarNfseRpsRespostaOrig("<r><nfecontrole>101</nfecontrole><nfenumerorps>101</nfenumerorps><nfenumero>1</nfenumero><nfedata>2026/12/10</nfedata><nfeautenticacao>7799A3E9</nfeautenticacao></r>", Le<BeltaroConsultarNfseRpsEnvio>("consultarnfserps.xml"));
+            Assert.Contains("<DataEmissao>2026-12-10T00:00:00</DataEmissao> <Status>0</Status></Rps><Competencia>2026-12-10T00:00:00</Competencia>", resposta);
         }
 
         [Fact]
@@ -105,6 +109,15 @@ namespace tests
             Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
             ConsultaLote();
             Assert.Contains("<Confirmacao><Pedido><InfPedidoCancelamento Id=\"\"><IdentificacaoNfse><Numero>1</Numero>", Cancela());
+            string log = File.ReadAllText("integrador.log");
+            Assert.Single(Regex.Matches(log.Substring(log.LastIndexOf("SOAP Enviado")), "<soapenv:Envelope"));
+        }
+
+        [Fact]
+        public void CancelaSemConsulta()
+        {
+            Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
+            Assert.Contains("<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>99</Codigo><Mensagem>Arquivo 11222333000181.1 não encontrado na pasta controle!</Mensagem>", Cancela());
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace Funcoes
         // Campo do ComplementoRps do RPS de número, série e tipo dados; "" quando não há.
         public static string BuscaCampoComplementoRps(nfsetipos.BeltaroEnviarLoteRpsEnvio envio, string campo, string numero, string serie, sbyte tipo)
         {
-            foreach (nfsetipos.tcComplementoRps complemento in envio.ComplementoRps)
+            foreach (nfsetipos.tcComplementoRps complemento in envio.ComplementoRps ?? new nfsetipos.tcComplementoRps[0])
             {
                 nfsetipos.tcIdentificacaoRps rps = complemento.IdentificacaoRps;
                 if (rps != null && rps.Numero == numero && rps.Serie == serie && rps.Tipo == tipo)

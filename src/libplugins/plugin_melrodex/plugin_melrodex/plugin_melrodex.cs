@@ -287,6 +287,11 @@ namespace plugins
             else
             {
                 origString = ConverteCancelarNfseEnvio(envio);
+                if (origString.StartsWith("<ListaMensagemRetorno>"))
+                {
+                    resposta = "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" + origString + "</CancelarNfseResposta>";
+                    return;
+                }
             }
             Stream memstr = new MemoryStream(512000);
             XmlSerializer xmlSer = new XmlSerializer(typeof(string));
@@ -705,7 +710,7 @@ namespace plugins
                 dest.val = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.ValorServicos;
                 dest.valtrib = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.ValorServicos;
                 dest.iss = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.ValorIss;
-                dest.issret = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.DescontoCondicionado;
+                dest.issret = dest.ret.Equals("SIM") ? orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.ValorIss : 0;
                 dest.desci = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.DescontoIncondicionado;
                 dest.desco = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.DescontoCondicionado;
                 dest.ainss = !dest.binss.Equals(0M) ? orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota : 0;
@@ -788,8 +793,9 @@ namespace plugins
             catch
             {
                 origStr2 = "<ListaMensagemRetorno><MensagemRetorno><Codigo>99</Codigo><Mensagem>Arquivo " + chave + " não encontrado na pasta controle!</Mensagem><Correcao>Verifique mensagem retornada</Correcao></MensagemRetorno></ListaMensagemRetorno>";
+                return origStr2;
             }
-            string cust = "<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><CancelaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">\"<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><CancelaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item) + "</usr><ctr>" + gsNumeroRps.TrimStart('0') + "</ctr><tipo>2</tipo><obs>" + orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.CodigoCancelamento + "</obs></CancelaNfe></soapenv:Body></soapenv:Envelope>";
+            string cust = "<usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item) + "</usr><ctr>" + gsNumeroRps.TrimStart('0') + "</ctr><tipo>2</tipo><obs>" + orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.CodigoCancelamento + "</obs>";
             return cust;
         }
 
@@ -989,8 +995,8 @@ namespace plugins
                               + nfenumeroNodes[0].InnerText + "</Numero><CodigoVerificacao>" + nfeautenticacaoNodes[0].InnerText +
                               "</CodigoVerificacao><DataEmissao>" + dtnfedata.ToString("yyyy-MM-ddT00:00:00") + "</DataEmissao><DeclaracaoPrestacaoServico><InfDeclaracaoPrestacaoServico><Rps><IdentificacaoRps><Numero>"
                               + nfenumerorpsNodes[0].InnerText + "</Numero><Serie>A1</Serie><Tipo>1</Tipo></IdentificacaoRps><DataEmissao>"
-                              + dtnfedata.ToString("yyyy-MM-ddT00:00:00") + "</DataEmissao> <Status>0</Status></Rps><Competencia>" + nfedataNodes[0].InnerText
-                              + "T00:00:00</Competencia></InfDeclaracaoPrestacaoServico></DeclaracaoPrestacaoServico></InfNfse></Nfse></CompNfse></ConsultarNfseRpsResposta>";
+                              + dtnfedata.ToString("yyyy-MM-ddT00:00:00") + "</DataEmissao> <Status>0</Status></Rps><Competencia>" + dtnfedata.ToString("yyyy-MM-ddT00:00:00")
+                              + "</Competencia></InfDeclaracaoPrestacaoServico></DeclaracaoPrestacaoServico></InfNfse></Nfse></CompNfse></ConsultarNfseRpsResposta>";
                     if (!Directory.Exists("controle"))
                         Directory.CreateDirectory("controle");
                     string fileName = envio.ConsultarNfseRpsEnvio.Prestador.CpfCnpj.Item + "." + nfenumeroNodes[0].InnerText;
