@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.IO;
 using System.Xml;
@@ -8,26 +7,19 @@ using System.Xml.Serialization;
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
-using System.Xml.XPath;
 using nfse_melrodex;
-using proxy_envio;
-using proxy_consultanfse;
-using proxy_hom_envio;
 
 namespace plugins
 {
     public class plugin_melrodex : nfsecomum.IPluginSolucao
     {
-        // Constants
         private const string VERSAONOVA = "7";
         private const string VERSAO = "v7 10/04/2025";
         private const string NAMESPACE = "http://www.abrasf.org.br/nfse.xsd";
         private const string CABECALHO = "<cabecalho versao=\"2.01\"><versaoDados>2.01</versaoDados></cabecalho>";
 
-        // Field
         private string gsNumeroRps = "";
 
-        // Methods from IPluginSolucao
         public void Versao(ref string versao)
         {
             versao = VERSAONOVA;
@@ -39,14 +31,12 @@ namespace plugins
             homologacao = "https://www.primaxonline.com.br:443/issqn/wservice/";
         }
 
-        // Certificate validation
         private static bool ValidaCertificado(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
         {
             nfsecomum.Log.WriteLine("Validando certificado: " + certificate.GetName());
             return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
 
-        // Conversion: ENVIAR LOTE RPS
         public void BeltaroEnviarLoteRps(nfsetipos.BeltaroEnviarLoteRpsEnvio envio, string url, X509Certificate2 certificado, ref string resposta)
         {
             nfsecomum.Log.WriteLine("plugin_melrodex BeltaroEnviarLoteRps v7 10/04/2025");
