@@ -5,7 +5,7 @@ namespace nfsecomum
         // Resposta ABRASF para uma operação que o município não oferece.
         public static string OperacaoNaoImplementada(string operacao)
         {
-            return "<" + operacao + "Resposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>Operação " + operacao + " não implementada para este município</Mensagem></MensagemRetorno></ListaMensagemRetorno></" + operacao + "Resposta>";
+            return "<" + operacao + "Resposta xmlns=\"" + nfsetipos.Abrasf.NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>Operação " + operacao + " não implementada para este município</Mensagem></MensagemRetorno></ListaMensagemRetorno></" + operacao + "Resposta>";
         }
     }
 }

@@ -39,7 +39,7 @@ namespace plugins
 
         public void BeltaroEnviarLoteRps(nfsetipos.BeltaroEnviarLoteRpsEnvio envio, string url, X509Certificate2 certificado, ref string resposta)
         {
-            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroEnviarLoteRps v7 10/04/2025");
+            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroEnviarLoteRps " + VERSAO);
             // Converte envio para objeto principal EnvNfe
             EnvNfe orig = ConverteEnviarLoteRpsEnvio(envio);
             Stream memstr = new MemoryStream(512000);
@@ -133,21 +133,21 @@ namespace plugins
         // EnviarLoteRps Síncrono (não implementado)
         public void BeltaroEnviarLoteRpsSincrono(nfsetipos.BeltaroEnviarLoteRpsEnvio envio, string url, X509Certificate2 certificado, int tentativas, int intervalo, ref string resposta)
         {
-            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroEnviarLoteRpsSincrono v7 10/04/2025");
+            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroEnviarLoteRpsSincrono " + VERSAO);
             resposta = nfsecomum.Rotinas.OperacaoNaoImplementada("EnviarLoteRpsSincrono");
         }
 
         // Gerar NFSE (não implementado)
         public void BeltaroEnviarLoteRpsGerarNfse(nfsetipos.BeltaroEnviarLoteRpsEnvio envio, string url, X509Certificate2 certificado, ref string resposta)
         {
-            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroEnviarLoteRpsGerarNfse v7 10/04/2025");
+            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroEnviarLoteRpsGerarNfse " + VERSAO);
             resposta = nfsecomum.Rotinas.OperacaoNaoImplementada("GerarNfse");
         }
 
         // Consulta de Lote RPS
         public void BeltaroConsultarLoteRps(nfsetipos.BeltaroConsultarLoteRpsEnvio envio, string url, X509Certificate2 certificado, ref string resposta)
         {
-            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroConsultarLoteRps v7 10/04/2025");
+            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroConsultarLoteRps " + VERSAO);
             string origString = ConverteConsultarLoteRpsEnvio(envio);
             // Serializa usando XmlSerializer
             Stream memstr = new MemoryStream(512000);
@@ -203,7 +203,7 @@ namespace plugins
         // Consulta NFSE RPS
         public void BeltaroConsultarNfseRps(nfsetipos.BeltaroConsultarNfseRpsEnvio envio, string url, X509Certificate2 certificado, ref string resposta)
         {
-            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroConsultarNfseRps v7 10/04/2025");
+            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroConsultarNfseRps " + VERSAO);
             string origString = ConverteConsultarNfseRpsEnvio(envio);
             Stream memstr = new MemoryStream(512000);
             XmlSerializer xmlSer = new XmlSerializer(typeof(string));
@@ -255,13 +255,13 @@ namespace plugins
         // Consulta NFSE (não implementado)
         public void BeltaroConsultarNfse(nfsetipos.BeltaroConsultarNfseEnvio envio, string url, X509Certificate2 certificado, ref string resposta)
         {
-            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroConsultarNfse v7 10/04/2025");
+            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroConsultarNfse " + VERSAO);
             resposta = nfsecomum.Rotinas.OperacaoNaoImplementada("ConsultarNfse");
         }
 
         public void BeltaroCancelarNfse(nfsetipos.BeltaroCancelarNfseEnvio envio, string url, X509Certificate2 certificado, ref string resposta)
         {
-            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroCancelarNfse v7 10/04/2025");
+            nfsecomum.Log.WriteLine("plugin_melrodex BeltaroCancelarNfse " + VERSAO);
             // Verifica se o modo é cancelamento por número de controle
             string cancelarPorControle = Funcoes.FunGenericas.BuscaComplementosConfigurador(envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "CancelarPorNumeroDeControle");
             string origString = "";
@@ -270,7 +270,7 @@ namespace plugins
                 origString = ConverteCancelarNfsePorNumeroControleEnvio(envio);
                 if (origString.Contains("erro"))
                 {
-                    resposta = "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>Erro ao cancelar a NF</Mensagem><Correcao>" + origString + "</Correcao></MensagemRetorno></ListaMensagemRetorno></CancelarNfseResposta>";
+                    resposta = "<CancelarNfseResposta xmlns=\"" + NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>Erro ao cancelar a NF</Mensagem><Correcao>" + origString + "</Correcao></MensagemRetorno></ListaMensagemRetorno></CancelarNfseResposta>";
                     return;
                 }
             }
@@ -279,7 +279,7 @@ namespace plugins
                 origString = ConverteCancelarNfseEnvio(envio);
                 if (origString.StartsWith("<ListaMensagemRetorno>"))
                 {
-                    resposta = "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" + origString + "</CancelarNfseResposta>";
+                    resposta = "<CancelarNfseResposta xmlns=\"" + NAMESPACE + "\">" + origString + "</CancelarNfseResposta>";
                     return;
                 }
             }
@@ -930,7 +930,7 @@ namespace plugins
                 nfeautenticacaoNodes = xml.GetElementsByTagName("nfeautenticacao", "*");
                 if (nfecontroleNodes != null && nfecontroleNodes.Count > 0)
                 {
-                    resposta = "<ConsultarLoteRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:schemaLocation=\"nfse.xsd\"><Situacao>4</Situacao><ListaNfse>\n<CompNfse><Nfse><InfNfse><Numero>"
+                    resposta = "<ConsultarLoteRpsResposta xmlns=\"" + NAMESPACE + "\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:schemaLocation=\"nfse.xsd\"><Situacao>4</Situacao><ListaNfse>\n<CompNfse><Nfse><InfNfse><Numero>"
                               + nfenumeroNodes[0].InnerText + "</Numero><CodigoVerificacao>" + nfeautenticacaoNodes[0].InnerText +
                               "</CodigoVerificacao><DataEmissao>" + nfedataNodes[0].InnerText + "T00:00:00</DataEmissao><DeclaracaoPrestacaoServico><InfDeclaracaoPrestacaoServico><Rps><IdentificacaoRps><Numero>"
                               + nfenumerorpsNodes[0].InnerText + "</Numero><Serie>A1</Serie><Tipo>1</Tipo></IdentificacaoRps><DataEmissao>"
@@ -948,14 +948,14 @@ namespace plugins
                     XmlNodeList returnNodes = xml.GetElementsByTagName("return", "*");
                     foreach (XmlNode node in returnNodes)
                     {
-                        resposta = "<ConsultarLoteRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><Situacao>1</Situacao><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>"
+                        resposta = "<ConsultarLoteRpsResposta xmlns=\"" + NAMESPACE + "\"><Situacao>1</Situacao><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>"
                                    + node.InnerText + "</Mensagem><Correcao>" + node.InnerText + "</Correcao></MensagemRetorno></ListaMensagemRetorno></ConsultarLoteRpsResposta>";
                     }
                 }
             }
             catch (Exception e)
             {
-                resposta = "<ConsultarLoteRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E97</Codigo><Mensagem>" + e.Message + "</Mensagem></MensagemRetorno></ListaMensagemRetorno></ConsultarLoteRpsResposta>";
+                resposta = "<ConsultarLoteRpsResposta xmlns=\"" + NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E97</Codigo><Mensagem>" + e.Message + "</Mensagem></MensagemRetorno></ListaMensagemRetorno></ConsultarLoteRpsResposta>";
             }
             return resposta;
         }
@@ -981,7 +981,7 @@ namespace plugins
                 if (nfecontroleNodes != null && nfecontroleNodes.Count > 0)
                 {
                     DateTime dtnfedata = DateTime.Parse(nfedataNodes[0].InnerText);
-                    resposta = "<ConsultarNfseRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:schemaLocation=\"nfse.xsd\"><CompNfse><Nfse><InfNfse><Numero>"
+                    resposta = "<ConsultarNfseRpsResposta xmlns=\"" + NAMESPACE + "\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:schemaLocation=\"nfse.xsd\"><CompNfse><Nfse><InfNfse><Numero>"
                               + nfenumeroNodes[0].InnerText + "</Numero><CodigoVerificacao>" + nfeautenticacaoNodes[0].InnerText +
                               "</CodigoVerificacao><DataEmissao>" + dtnfedata.ToString("yyyy-MM-ddT00:00:00") + "</DataEmissao><DeclaracaoPrestacaoServico><InfDeclaracaoPrestacaoServico><Rps><IdentificacaoRps><Numero>"
                               + nfenumerorpsNodes[0].InnerText + "</Numero><Serie>A1</Serie><Tipo>1</Tipo></IdentificacaoRps><DataEmissao>"
@@ -999,14 +999,14 @@ namespace plugins
                     XmlNodeList returnNodes = xml.GetElementsByTagName("return", "*");
                     foreach (XmlNode node in returnNodes)
                     {
-                        resposta = "<ConsultarNfseRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>"
+                        resposta = "<ConsultarNfseRpsResposta xmlns=\"" + NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>"
                                    + node.InnerText + "</Mensagem><Correcao></Correcao></MensagemRetorno></ListaMensagemRetorno></ConsultarNfseRpsResposta>";
                     }
                 }
             }
             catch (Exception e)
             {
-                resposta = "<ConsultarNfseRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E97</Codigo><Mensagem>" + e.Message + "</Mensagem></MensagemRetorno></ListaMensagemRetorno></ConsultarNfseRpsResposta>";
+                resposta = "<ConsultarNfseRpsResposta xmlns=\"" + NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E97</Codigo><Mensagem>" + e.Message + "</Mensagem></MensagemRetorno></ListaMensagemRetorno></ConsultarNfseRpsResposta>";
             }
             return resposta;
         }
@@ -1030,7 +1030,7 @@ namespace plugins
                 if (nfecontroleNodes != null && nfecontroleNodes.Count > 0)
                 {
                     string datahora = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
-                    resposta = "<CancelarNfseResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
+                    resposta = "<CancelarNfseResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"" + NAMESPACE + "\">" +
                                "<RetCancelamento><NfseCancelamento versao=\"2.00\"><Confirmacao><Pedido><InfPedidoCancelamento Id=\"\"><IdentificacaoNfse>" +
                                "<Numero>" + envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.Numero + "</Numero><CpfCnpj><Cnpj>" +
                                envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item + "</Cnpj></CpfCnpj><InscricaoMunicipal>" +
@@ -1046,7 +1046,7 @@ namespace plugins
                         if (node.InnerText.Contains("www.primaxonline.com.br"))
                         {
                             string datahora = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
-                            resposta = "<CancelarNfseResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
+                            resposta = "<CancelarNfseResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"" + NAMESPACE + "\">" +
                                        "<RetCancelamento><NfseCancelamento versao=\"2.00\"><Confirmacao><Pedido><InfPedidoCancelamento Id=\"\"><IdentificacaoNfse>" +
                                        "<Numero>" + envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.Numero + "</Numero><CpfCnpj><Cnpj>" +
                                        envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item + "</Cnpj></CpfCnpj><InscricaoMunicipal>" +
@@ -1056,7 +1056,7 @@ namespace plugins
                         }
                         else
                         {
-                            resposta = "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>" +
+                            resposta = "<CancelarNfseResposta xmlns=\"" + NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>" +
                                        node.InnerText + "</Mensagem><Correcao>" + node.InnerText + "</Correcao></MensagemRetorno></ListaMensagemRetorno></CancelarNfseResposta>";
                         }
                     }
@@ -1064,7 +1064,7 @@ namespace plugins
             }
             catch (Exception e)
             {
-                resposta = "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E97</Codigo><Mensagem>" +
+                resposta = "<CancelarNfseResposta xmlns=\"" + NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E97</Codigo><Mensagem>" +
                            e.Message + "</Mensagem><Correcao>Verifcar erro retornado!</Correcao></MensagemRetorno></ListaMensagemRetorno></CancelarNfseResposta>";
             }
             return resposta;
@@ -1083,7 +1083,7 @@ namespace plugins
                 if (texto.StartsWith("www", StringComparison.OrdinalIgnoreCase))
                 {
                     string datahora = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
-                    resposta = "<CancelarNfseResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
+                    resposta = "<CancelarNfseResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"" + NAMESPACE + "\">" +
                                "<RetCancelamento><NfseCancelamento versao=\"2.00\"><Confirmacao><Pedido><InfPedidoCancelamento Id=\"\"><IdentificacaoNfse>" +
                                "<Numero>" + envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.Numero + "</Numero><CpfCnpj><Cnpj>" +
                                envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item + "</Cnpj></CpfCnpj><InscricaoMunicipal>" +
@@ -1093,7 +1093,7 @@ namespace plugins
                 }
                 else
                 {
-                    resposta = "<CancelarNfseResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>" +
+                    resposta = "<CancelarNfseResposta xmlns=\"" + NAMESPACE + "\"><ListaMensagemRetorno><MensagemRetorno><Codigo>E99</Codigo><Mensagem>" +
                                texto + "</Mensagem><Correcao>" + texto + "</Correcao></MensagemRetorno></ListaMensagemRetorno></CancelarNfseResposta>";
                 }
             }
