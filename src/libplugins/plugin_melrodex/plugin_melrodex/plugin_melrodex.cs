@@ -57,7 +57,7 @@ namespace plugins
             nfsecomum.Log.WriteLine("ENVIO convertido\r\n" + OcultaSenha(envXML));
 
             proxy_envio.webservice ws = new proxy_envio.webservice();
-            proxy_hom_envio.webservice ws2 = new proxy_hom_envio.webservice();
+            proxy_hom_envio.webservice wsHomologacao = new proxy_hom_envio.webservice();
             if (envio.Ambiente.Equals("p"))
             {
                 url = url + "wsnfeenvia.php";
@@ -66,7 +66,7 @@ namespace plugins
             else
             {
                 url = url + "wsnfe_teste_homologacao.php";
-                ws2.Url = url;
+                wsHomologacao.Url = url;
             }
             if (url.StartsWith("https"))
                 ws.ClientCertificates.Add(certificado);
@@ -379,9 +379,9 @@ namespace plugins
 
             string agruparServ = Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.EnviarLoteRpsEnvio.LoteRps.CpfCnpj.Item, "AgruparServicos");
             // Preenche os itens conforme os serviços complementares
-            for (int i2 = 0; i2 < orig.EnviarLoteRpsEnvio.LoteRps.QuantidadeRps; i2++)
+            for (int i = 0; i < orig.EnviarLoteRpsEnvio.LoteRps.QuantidadeRps; i++)
             {
-                var optanteSimples = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.OptanteSimplesNacional;
+                var optanteSimples = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.OptanteSimplesNacional;
                 for (int j = 0; j < orig.ComplementoServicos.Length; j++)
                 {
                     if (optanteSimples == 1 && !agruparServ.Equals("sim"))
@@ -390,10 +390,10 @@ namespace plugins
                         {
                             case 1:
                                 dest.item2 = "52.00";
-                                dest.aliq2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val2 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser2 = "52.00";
-                                dest.alqser2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser2 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -408,10 +408,10 @@ namespace plugins
                                 break;
                             case 2:
                                 dest.item3 = "52.00";
-                                dest.aliq3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val3 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser3 = "52.00";
-                                dest.alqser3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser3 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -426,10 +426,10 @@ namespace plugins
                                 break;
                             case 3:
                                 dest.item4 = "52.00";
-                                dest.aliq4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val4 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser4 = "52.00";
-                                dest.alqser4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser4 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -444,10 +444,10 @@ namespace plugins
                                 break;
                             case 4:
                                 dest.item5 = "52.00";
-                                dest.aliq5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val5 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser5 = "52.00";
-                                dest.alqser5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser5 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -462,10 +462,10 @@ namespace plugins
                                 break;
                             case 5:
                                 dest.item6 = "52.00";
-                                dest.aliq6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val6 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser6 = "52.00";
-                                dest.alqser6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser6 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -480,10 +480,10 @@ namespace plugins
                                 break;
                             case 6:
                                 dest.item7 = "52.00";
-                                dest.aliq7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val7 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser7 = "52.00";
-                                dest.alqser7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser7 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -498,10 +498,10 @@ namespace plugins
                                 break;
                             case 7:
                                 dest.item8 = "52.00";
-                                dest.aliq8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val8 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser8 = "52.00";
-                                dest.alqser8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser8 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -516,10 +516,10 @@ namespace plugins
                                 break;
                             default:
                                 dest.item1 = "52.00";
-                                dest.aliq1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.aliq1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.val1 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.iteser1 = "52.00";
-                                dest.alqser1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                dest.alqser1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                 dest.valser1 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                 dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -538,15 +538,15 @@ namespace plugins
                     {
                         if (agruparServ.Equals("sim"))
                         {
-                            dest.item1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                            dest.item1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
                             if (optanteSimples == 1)
                             {
-                                dest.iteser1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                dest.iteser1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
                                 dest.item1 = "52.00";
                                 dest.valser1 += orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                 dest.alqser1 = 5.00M;
                             }
-                            dest.aliq1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                            dest.aliq1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                             dest.val1 += orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                             dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                             dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -564,8 +564,8 @@ namespace plugins
                             switch (j)
                             {
                                 case 1:
-                                    dest.item2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq2 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val2 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -579,8 +579,8 @@ namespace plugins
                                     dest.cofins += orig.ComplementoServicos[j].Servico.Valores.ValorCofins;
                                     break;
                                 case 2:
-                                    dest.item3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq3 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val3 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -594,8 +594,8 @@ namespace plugins
                                     dest.cofins += orig.ComplementoServicos[j].Servico.Valores.ValorCofins;
                                     break;
                                 case 3:
-                                    dest.item4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq4 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val4 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -609,8 +609,8 @@ namespace plugins
                                     dest.cofins += orig.ComplementoServicos[j].Servico.Valores.ValorCofins;
                                     break;
                                 case 4:
-                                    dest.item5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq5 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val5 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -624,8 +624,8 @@ namespace plugins
                                     dest.cofins += orig.ComplementoServicos[j].Servico.Valores.ValorCofins;
                                     break;
                                 case 5:
-                                    dest.item6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq6 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val6 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -639,8 +639,8 @@ namespace plugins
                                     dest.cofins += orig.ComplementoServicos[j].Servico.Valores.ValorCofins;
                                     break;
                                 case 6:
-                                    dest.item7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq7 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val7 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -654,8 +654,8 @@ namespace plugins
                                     dest.cofins += orig.ComplementoServicos[j].Servico.Valores.ValorCofins;
                                     break;
                                 case 7:
-                                    dest.item8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq8 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val8 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -669,8 +669,8 @@ namespace plugins
                                     dest.cofins += orig.ComplementoServicos[j].Servico.Valores.ValorCofins;
                                     break;
                                 default:
-                                    dest.item1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
-                                    dest.aliq1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
+                                    dest.item1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.ItemListaServico;
+                                    dest.aliq1 = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico.Valores.Aliquota;
                                     dest.val1 = orig.ComplementoServicos[j].Servico.Valores.ValorServicos;
                                     dest.binss += orig.ComplementoServicos[j].Servico.Valores.ValorInss;
                                     dest.birrf += orig.ComplementoServicos[j].Servico.Valores.ValorIr;
@@ -728,7 +728,7 @@ namespace plugins
                 dest.itemsac5 = ""; dest.itemsaq5 = ""; dest.itemsav5 = ""; dest.itemsat5 = "";
                 dest.sslimite = "NAO";
                 dest.descoutros = 0;
-                if (orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i2].InfDeclaracaoPrestacaoServico.OptanteSimplesNacional.Equals((sbyte)1))
+                if (orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.OptanteSimplesNacional.Equals((sbyte)1))
                 {
                     dest.ssrecbr = !string.IsNullOrEmpty(ReceitaBruta) ? ReceitaBruta : "";
                     dest.ssanexo = !string.IsNullOrEmpty(Anexo) ? Anexo : "";
@@ -760,7 +760,7 @@ namespace plugins
             {
                 numNfse = FormataNumero(numNfse).TrimStart('0');
             }
-            string origStr2 = "";
+            string origStr = "";
             string cnpj = orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item;
             string chave = cnpj + "." + numNfse;
             string path = "controle\\" + chave;
@@ -772,18 +772,18 @@ namespace plugins
             try
             {
                 StreamReader sr = new StreamReader(path + "\\" + chave);
-                origStr2 = sr.ReadToEnd();
+                origStr = sr.ReadToEnd();
                 sr.Close();
                 XmlDocument xml = new XmlDocument();
                 xml.XmlResolver = null;
-                xml.LoadXml(origStr2);
-                XmlNodeList orig2 = xml.GetElementsByTagName("Numero", "*");
-                gsNumeroRps = orig2[1].InnerText;
+                xml.LoadXml(origStr);
+                XmlNodeList numeroNodes = xml.GetElementsByTagName("Numero", "*");
+                gsNumeroRps = numeroNodes[1].InnerText;
             }
             catch
             {
-                origStr2 = "<ListaMensagemRetorno><MensagemRetorno><Codigo>99</Codigo><Mensagem>Arquivo " + chave + " não encontrado na pasta controle!</Mensagem><Correcao>Verifique mensagem retornada</Correcao></MensagemRetorno></ListaMensagemRetorno>";
-                return origStr2;
+                origStr = "<ListaMensagemRetorno><MensagemRetorno><Codigo>99</Codigo><Mensagem>Arquivo " + chave + " não encontrado na pasta controle!</Mensagem><Correcao>Verifique mensagem retornada</Correcao></MensagemRetorno></ListaMensagemRetorno>";
+                return origStr;
             }
             string cust = "<usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item) + "</usr><ctr>" + gsNumeroRps.TrimStart('0') + "</ctr><tipo>2</tipo><obs>" + orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.CodigoCancelamento + "</obs>";
             return cust;
