@@ -74,19 +74,16 @@ namespace plugins
             nfsecomum.Log.WriteLine("RESPOSTA\r\n" + result);
             // Remove prefixos e o header XML
             result = result.Replace("ns1:", "").Replace("<?xml version=\"1.0\" encoding=\"UTF-8\"?>", "");
-            XmlDocument xmlRes = Funcoes.FunGenericas.CriaXmlDocument(result);
-            XmlNodeList orign = xmlRes.GetElementsByTagName("EnvNfeResponse", "*");
+            // Uma resposta que não é XML (vazia num erro HTTP) lança aqui, antes do try.
+            Funcoes.FunGenericas.CriaXmlDocument(result);
             nfsecomum.Log.WriteLine("RESPOSTA PADRONIZADA\r\n" + result);
             try
             {
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
-                XmlNodeList nfecontroleNodes = null, nfenumerorpsNodes = null, nfenumeroNodes = null, nfedataNodes = null;
                 doc.LoadXml(result);
-                nfecontroleNodes = doc.GetElementsByTagName("nfecontrole", "*");
-                nfenumerorpsNodes = doc.GetElementsByTagName("nfenumerorps", "*");
-                nfenumeroNodes = doc.GetElementsByTagName("nfenumero", "*");
-                nfedataNodes = doc.GetElementsByTagName("nfedata", "*");
+                XmlNodeList nfecontroleNodes = doc.GetElementsByTagName("nfecontrole", "*");
+                XmlNodeList nfedataNodes = doc.GetElementsByTagName("nfedata", "*");
                 if (nfecontroleNodes != null && nfecontroleNodes.Count > 0)
                 {
                     resposta = $"<EnviarLoteRpsResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"{NAMESPACE}\"><NumeroLote>{nfecontroleNodes[0].InnerText}</NumeroLote><DataRecebimento>{nfedataNodes[0].InnerText}</DataRecebimento><Protocolo>{nfecontroleNodes[0].InnerText}</Protocolo></EnviarLoteRpsResposta>";
@@ -741,15 +738,13 @@ namespace plugins
         // Conversão para ConsultarLoteRpsEnvio
         public string ConverteConsultarLoteRpsEnvio(nfsetipos.BeltaroConsultarLoteRpsEnvio orig)
         {
-            string cust = "<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">\"<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.ConsultarLoteRpsEnvio.Prestador.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.ConsultarLoteRpsEnvio.Prestador.CpfCnpj.Item) + "</usr><ctr>" + orig.ConsultarLoteRpsEnvio.Protocolo + "</ctr><tipo>2</tipo></ConsultaNfe></soapenv:Body></soapenv:Envelope>";
-            return cust;
+            return "<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">\"<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.ConsultarLoteRpsEnvio.Prestador.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.ConsultarLoteRpsEnvio.Prestador.CpfCnpj.Item) + "</usr><ctr>" + orig.ConsultarLoteRpsEnvio.Protocolo + "</ctr><tipo>2</tipo></ConsultaNfe></soapenv:Body></soapenv:Envelope>";
         }
 
         // Conversão para ConsultarNfseRpsEnvio
         public string ConverteConsultarNfseRpsEnvio(nfsetipos.BeltaroConsultarNfseRpsEnvio orig)
         {
-            string cust = "<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">\"<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.ConsultarNfseRpsEnvio.Prestador.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.ConsultarNfseRpsEnvio.Prestador.CpfCnpj.Item) + "</usr><ctr>" + orig.ConsultarNfseRpsEnvio.IdentificacaoRps.Numero + "</ctr><tipo>2</tipo></ConsultaNfe></soapenv:Body></soapenv:Envelope>";
-            return cust;
+            return "<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\">\"<soapenv:Envelope xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Header/><soapenv:Body><ConsultaNfe soapenv:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.ConsultarNfseRpsEnvio.Prestador.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.ConsultarNfseRpsEnvio.Prestador.CpfCnpj.Item) + "</usr><ctr>" + orig.ConsultarNfseRpsEnvio.IdentificacaoRps.Numero + "</ctr><tipo>2</tipo></ConsultaNfe></soapenv:Body></soapenv:Envelope>";
         }
 
         // Conversão para CancelarNfseEnvio
@@ -785,8 +780,7 @@ namespace plugins
                 origStr = "<ListaMensagemRetorno><MensagemRetorno><Codigo>99</Codigo><Mensagem>Arquivo " + chave + " não encontrado na pasta controle!</Mensagem><Correcao>Verifique mensagem retornada</Correcao></MensagemRetorno></ListaMensagemRetorno>";
                 return origStr;
             }
-            string cust = "<usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item) + "</usr><ctr>" + gsNumeroRps.TrimStart('0') + "</ctr><tipo>2</tipo><obs>" + orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.CodigoCancelamento + "</obs>";
-            return cust;
+            return "<usuario>" + orig.Credenciais.Usuario + "</usuario><pass>" + orig.Credenciais.Senha + "</pass><prf>" + formataCpfCnpj(Funcoes.FunGenericas.BuscaComplementosConfigurador(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "CNPJPrefeitura")) + "</prf><usr>" + formataCpfCnpj(orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item) + "</usr><ctr>" + gsNumeroRps.TrimStart('0') + "</ctr><tipo>2</tipo><obs>" + orig.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.CodigoCancelamento + "</obs>";
         }
 
         // Conversão para cancelamento por número de controle
@@ -917,17 +911,12 @@ namespace plugins
             {
                 XmlDocument xml = new XmlDocument();
                 xml.XmlResolver = null;
-                XmlNodeList nfecontroleNodes = null;
-                XmlNodeList nfenumerorpsNodes = null;
-                XmlNodeList nfenumeroNodes = null;
-                XmlNodeList nfedataNodes = null;
-                XmlNodeList nfeautenticacaoNodes = null;
                 xml.LoadXml(respostaprimax);
-                nfecontroleNodes = xml.GetElementsByTagName("nfecontrole", "*");
-                nfenumerorpsNodes = xml.GetElementsByTagName("nfenumerorps", "*");
-                nfenumeroNodes = xml.GetElementsByTagName("nfenumero", "*");
-                nfedataNodes = xml.GetElementsByTagName("nfedata", "*");
-                nfeautenticacaoNodes = xml.GetElementsByTagName("nfeautenticacao", "*");
+                XmlNodeList nfecontroleNodes = xml.GetElementsByTagName("nfecontrole", "*");
+                XmlNodeList nfenumerorpsNodes = xml.GetElementsByTagName("nfenumerorps", "*");
+                XmlNodeList nfenumeroNodes = xml.GetElementsByTagName("nfenumero", "*");
+                XmlNodeList nfedataNodes = xml.GetElementsByTagName("nfedata", "*");
+                XmlNodeList nfeautenticacaoNodes = xml.GetElementsByTagName("nfeautenticacao", "*");
                 if (nfecontroleNodes != null && nfecontroleNodes.Count > 0)
                 {
                     resposta = "<ConsultarLoteRpsResposta xmlns=\"" + NAMESPACE + "\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:schemaLocation=\"nfse.xsd\"><Situacao>4</Situacao><ListaNfse>\n<CompNfse><Nfse><InfNfse><Numero>"
@@ -967,17 +956,12 @@ namespace plugins
             {
                 XmlDocument xml = new XmlDocument();
                 xml.XmlResolver = null;
-                XmlNodeList nfecontroleNodes = null;
-                XmlNodeList nfenumerorpsNodes = null;
-                XmlNodeList nfenumeroNodes = null;
-                XmlNodeList nfedataNodes = null;
-                XmlNodeList nfeautenticacaoNodes = null;
                 xml.LoadXml(respostaprimax);
-                nfecontroleNodes = xml.GetElementsByTagName("nfecontrole", "*");
-                nfenumerorpsNodes = xml.GetElementsByTagName("nfenumerorps", "*");
-                nfenumeroNodes = xml.GetElementsByTagName("nfenumero", "*");
-                nfedataNodes = xml.GetElementsByTagName("nfedata", "*");
-                nfeautenticacaoNodes = xml.GetElementsByTagName("nfeautenticacao", "*");
+                XmlNodeList nfecontroleNodes = xml.GetElementsByTagName("nfecontrole", "*");
+                XmlNodeList nfenumerorpsNodes = xml.GetElementsByTagName("nfenumerorps", "*");
+                XmlNodeList nfenumeroNodes = xml.GetElementsByTagName("nfenumero", "*");
+                XmlNodeList nfedataNodes = xml.GetElementsByTagName("nfedata", "*");
+                XmlNodeList nfeautenticacaoNodes = xml.GetElementsByTagName("nfeautenticacao", "*");
                 if (nfecontroleNodes != null && nfecontroleNodes.Count > 0)
                 {
                     DateTime dtnfedata = DateTime.Parse(nfedataNodes[0].InnerText);
@@ -1018,15 +1002,8 @@ namespace plugins
             {
                 XmlDocument xml = new XmlDocument();
                 xml.XmlResolver = null;
-                XmlNodeList nfecontroleNodes = null;
-                XmlNodeList nfenumerorpsNodes = null;
-                XmlNodeList nfenumeroNodes = null;
-                XmlNodeList nfedataNodes = null;
                 xml.LoadXml(respostaprimax);
-                nfecontroleNodes = xml.GetElementsByTagName("nfecontrole", "*");
-                nfenumerorpsNodes = xml.GetElementsByTagName("nfenumerorps", "*");
-                nfenumeroNodes = xml.GetElementsByTagName("nfenumero", "*");
-                nfedataNodes = xml.GetElementsByTagName("nfedata", "*");
+                XmlNodeList nfecontroleNodes = xml.GetElementsByTagName("nfecontrole", "*");
                 if (nfecontroleNodes != null && nfecontroleNodes.Count > 0)
                 {
                     string datahora = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss");
