@@ -90,6 +90,8 @@ namespace tests
         public void LocalDaPrestacaoPeloArquivoDeMunicipios()
         {
             Assert.Equal("7667", Converte().loc);
+            // O arquivo de municípios foi fechado depois da leitura.
+            System.IO.File.Open("Municipios_Melrodex.txt", System.IO.FileMode.Open, System.IO.FileAccess.Write, System.IO.FileShare.None).Close();
             Declaracao.Servico.CodigoMunicipio = 4113700;
             Assert.Equal("0000", Converte().loc);
         }

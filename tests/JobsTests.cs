@@ -132,9 +132,25 @@ namespace tests
         [Fact]
         public void CancelaPorNumeroDeControleSemConsulta()
         {
-            Configura("CancelarPorNumeroDeControle=nao", "CancelarPorNumeroDeControle=sim");
+            // O campo vale em qualquer caixa, tanto no pedido quanto na leitura da resposta.
+            Configura("CancelarPorNumeroDeControle=nao", "CancelarPorNumeroDeControle=Sim");
             Envia(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"));
             Assert.Contains("<Codigo>E99</Codigo><Mensagem>Erro ao cancelar a NF</Mensagem><Correcao>[2] - erro ao cancelar nfse", Cancela());
+        }
+
+        [Fact]
+        public void FalhaDeComunicacao()
+        {
+            // Uma página que o web service não tem (HTTP 404) e depois nenhum servidor: o erro volta como E99, sem exceção.
+            string resposta = "";
+            plugin.BeltaroEnviarLoteRps(Le<BeltaroEnviarLoteRpsEnvio>("enviar.xml"), url + "x", null, ref resposta);
+            Assert.Contains("<Codigo>E99</Codigo><Mensagem>Erro de comunicação com o web service: ProtocolError", resposta);
+            plugin.BeltaroConsultarLoteRps(Le<BeltaroConsultarLoteRpsEnvio>("consultarlote.xml"), url + "x", null, ref resposta);
+            Assert.Contains("<Codigo>E99</Codigo><Mensagem>Erro de comunicação com o web service: ProtocolError", resposta);
+            servidor.Close();
+            Configura("CancelarPorNumeroDeControle=nao", "CancelarPorNumeroDeControle=sim");
+            File.WriteAllText("controle\\11222333000181\\11222333000181.1", "<r><nfecontrole>101</nfecontrole><nfenumero>1</nfenumero></r>");
+            Assert.Contains("<Codigo>E99</Codigo><Mensagem>Erro de comunicação com o web service: ConnectFailure", Cancela());
         }
     }
 }

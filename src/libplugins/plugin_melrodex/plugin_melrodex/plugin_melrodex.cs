@@ -74,7 +74,7 @@ namespace plugins
             nfsecomum.Log.WriteLine("RESPOSTA\r\n" + result);
             // Remove prefixos e o header XML
             result = result.Replace("ns1:", "").Replace("<?xml version=\"1.0\" encoding=\"UTF-8\"?>", "");
-            // Uma resposta que não é XML (vazia num erro HTTP) lança aqui, antes do try.
+            // Uma resposta que não é XML lança aqui, antes do try.
             Funcoes.FunGenericas.CriaXmlDocument(result);
             nfsecomum.Log.WriteLine("RESPOSTA PADRONIZADA\r\n" + result);
             try
@@ -262,7 +262,7 @@ namespace plugins
             // Verifica se o modo é cancelamento por número de controle
             string cancelarPorControle = Funcoes.FunGenericas.BuscaComplementosConfigurador(envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "CancelarPorNumeroDeControle");
             string origString = "";
-            if (cancelarPorControle.Equals("sim"))
+            if (cancelarPorControle.Equals("sim", StringComparison.OrdinalIgnoreCase))
             {
                 origString = ConverteCancelarNfsePorNumeroControleEnvio(envio);
                 if (origString.Contains("erro"))
@@ -846,12 +846,12 @@ namespace plugins
             UTF8Encoding encoding = new UTF8Encoding();
             byte[] dataBytes = encoding.GetBytes(posted);
             hwrequest.ContentLength = dataBytes.Length;
-            Stream stream = hwrequest.GetRequestStream();
-            stream.Write(dataBytes, 0, dataBytes.Length);
-            stream.Close();
             string result = "";
             try
             {
+                Stream stream = hwrequest.GetRequestStream();
+                stream.Write(dataBytes, 0, dataBytes.Length);
+                stream.Close();
                 WebResponse webResponse = hwrequest.GetResponse();
                 StreamReader streamResponse = new StreamReader(webResponse.GetResponseStream());
                 result = streamResponse.ReadToEnd();
@@ -860,6 +860,8 @@ namespace plugins
             catch (WebException wex)
             {
                 nfsecomum.Log.WriteLine("WebException: " + wex.Message);
+                // Devolve o erro na forma do retorno do município, que cada conversão de resposta lê como erro.
+                result = "<return><okk>Erro de comunicação com o web service: " + wex.Status + ". Verificar o log do integrador.</okk></return>";
             }
             return result;
         }
@@ -892,6 +894,7 @@ namespace plugins
                         break;
                     }
                 }
+                sr.Close();
                 if (string.IsNullOrEmpty(desc))
                 {
                     nfsecomum.Log.WriteLine("Não foi encontrado o Código no arquivo.");
