@@ -1,3 +1,4 @@
+using System.IO;
 using nfse_melrodex;
 using nfsetipos;
 using plugins;
@@ -91,7 +92,7 @@ namespace tests
         {
             Assert.Equal("7667", Converte().loc);
             // O arquivo de municípios foi fechado depois da leitura.
-            System.IO.File.Open("Municipios_Melrodex.txt", System.IO.FileMode.Open, System.IO.FileAccess.Write, System.IO.FileShare.None).Close();
+            File.Open("Municipios_Melrodex.txt", FileMode.Open, FileAccess.Write, FileShare.None).Close();
             Declaracao.Servico.CodigoMunicipio = 4113700;
             Assert.Equal("0000", Converte().loc);
         }
